@@ -1,0 +1,20 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class smoothFollow : MonoBehaviour
+{
+	public Transform target;
+	
+	public virtual void Start()
+	{
+	}
+	
+	public virtual void Update()
+	{
+		// Follows the target on every axis, eased over one second.
+		var position = target.position;
+		position.x = target.position.x;
+		iTween.MoveUpdate(gameObject, position, 1);
+	}
+}
