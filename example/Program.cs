@@ -103,8 +103,19 @@ public static class Levels
 		}
 	}
 
-	static string Shown() => string.Join(" | ", Engine.objects.SelectMany(o => o.components).OfType<Behaviour>().Where(b => b.enabled).Select(b =>
-		b is GUIText text ? text.text.Replace('\n', ' ') : b is GUITexture texture ? b.gameObject.name + (b.gameObject.name == "fade" ? " " + texture.color.a.ToString("0.0") : "") : null).Where(s => s != null));
+	// What a shown GUIText or GUITexture puts on the screen; the fade shows its amount.
+	static string Show(Behaviour shown)
+	{
+		if (shown is GUIText text)
+		{
+			return text.text.Replace('\n', ' ');
+		}
+		if (shown is GUITexture texture && shown.gameObject.name == "fade")
+		{
+			return "fade " + texture.color.a.ToString("0.0");
+		}
+		return shown is GUITexture ? shown.gameObject.name : null;
+	}
 
 	public static void Main()
 	{
@@ -130,13 +141,14 @@ public static class Levels
 				}
 			}
 			Engine.Step(0.02f);
+			var screen = string.Join(" | ", Engine.objects.SelectMany(o => o.components).OfType<Behaviour>().Where(b => b.enabled).Select(Show).Where(s => s != null));
 			if (level != Application.loadedLevel)
 			{
 				Console.WriteLine("level " + (level = Application.loadedLevel));
 			}
-			else if (shown != Shown())
+			else if (shown != screen)
 			{
-				Console.WriteLine(shown = Shown());
+				Console.WriteLine(shown = screen);
 			}
 			Thread.Sleep(Math.Max(0, frame * 20 - (int)clock.ElapsedMilliseconds));
 		}
