@@ -12,11 +12,11 @@ public class esc : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Escape here quits even while the pause script also uses Escape.
+	/// Escape quits, but not in the run (level 2), where the pause script uses it.
 	/// </summary>
 	public virtual void Update()
 	{
-		if(Input.GetKeyUp(KeyCode.Escape))
+		if(Input.GetKeyUp(KeyCode.Escape) && Application.loadedLevel != 2)
 		{
 			Application.Quit();
 		}

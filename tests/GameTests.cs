@@ -246,6 +246,7 @@ public class GameTests
 		var paused = Find<GUIText>("Paused");
 		var score = Find<GUIText>("score");
 		Press(KeyCode.Escape);
+		Assert.False(Engine.quit);
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(paused.enabled);
 		var text = score.text;
