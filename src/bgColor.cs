@@ -31,7 +31,6 @@ public class bgColor : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		var _true = true;
 		color1 = color[colorcount];
 		color2 = color[colorcount2];
 		var t = Mathf.PingPong(Time.time, duration) / duration;
@@ -51,7 +50,7 @@ public class bgColor : MonoBehaviour
 			}
 			binary = true;
 		}
-		if(t < 0.01f && binary == _true)
+		if(t < 0.01f && binary)
 		{
 			if(colorcount2 < color.Length - 2)
 			{

@@ -31,8 +31,7 @@ public class lightsOut : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		var _true = true;
-		if(nav.playing == _true)
+		if(nav.playing)
 		{
 			// Dark spells last between offLength minus 0.5 and offLength plus 1 seconds; lit
 			// spells between lightsOn and lightsOn plus 3 seconds.
@@ -44,7 +43,7 @@ public class lightsOut : MonoBehaviour
 				// The music follows the lights.
 				sound.FadeDown();
 			}
-			else if(faded == _true && timer < Time.time)
+			else if(faded && timer < Time.time)
 			{
 				iTween.CameraFadeTo(0, 1);
 				timer = Time.time + Random.Range(lightsOn, lightsOn + 3f);

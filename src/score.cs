@@ -24,10 +24,9 @@ public class score : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		var _true = true;
 		// The score is a tenth of a second per point since the level loaded; for example, 12.34
 		// seconds gives 123.
-		if(nav.playing == _true)
+		if(nav.playing)
 		{
 			a = Mathf.FloorToInt(Time.timeSinceLevelLoad * 10);
 			hi = PlayerPrefs.GetInt("High Score");
@@ -45,7 +44,7 @@ public class score : MonoBehaviour
 			binary = 1;
 		}
 		// Two seconds after the run ends, scene 3 loads.
-		if(timer < Time.time && nav.playing != _true)
+		if(timer < Time.time && !nav.playing)
 		{
 			Application.LoadLevel(3);
 		}
