@@ -29,16 +29,16 @@ public class AAAAAAAAAAAFRICA : MonoBehaviour
 	/// </summary>
 	public virtual void FadeDown()
 	{
-		iTween.AudioTo(gameObject, iTween.Hash(new object[]{"audiosource", t1, "volume", 0f, "time", 0.5f}));
+		iTween.AudioTo(gameObject, iTween.Hash("audiosource", t1, "volume", 0f, "time", 0.5f));
 	}
 	
 	public virtual void FadeUp()
 	{
-		iTween.AudioTo(gameObject, iTween.Hash(new object[]{"audiosource", t1, "volume", 1f, "time", 0.5f}));
+		iTween.AudioTo(gameObject, iTween.Hash("audiosource", t1, "volume", 1f, "time", 0.5f));
 	}
 	
 	public virtual void FadeBoth()
 	{
-		iTween.AudioTo(gameObject, iTween.Hash(new object[]{"audiosource", t2, "volume", 0f, "time", 0.5f}));
+		iTween.AudioTo(gameObject, iTween.Hash("audiosource", t2, "volume", 0f, "time", 0.5f));
 	}
 }

@@ -26,7 +26,7 @@ public class fadeInstructions : MonoBehaviour
 		// The binary flag ensures the tween is only started once.
 		if(timer < Time.time && binary)
 		{
-			iTween.MoveTo(gameObject, iTween.Hash(new object[]{"position", move, "axis", "y", "time", 1, "easetype", "easeInBack"}));
+			iTween.MoveTo(gameObject, iTween.Hash("position", move, "axis", "y", "time", 1, "easetype", "easeInBack"));
 			binary = false;
 		}
 	}

@@ -20,7 +20,7 @@ public class fadeToMenu : MonoBehaviour
 		// Keeps starting a new fade every frame once the timer has passed.
 		if(timer < Time.time)
 		{
-			iTween.CameraFadeTo(iTween.Hash(new object[]{"amount", 1, "time", 3, "oncomplete", "LoadLevel", "oncompletetarget", gameObject}));
+			iTween.CameraFadeTo(iTween.Hash("amount", 1, "time", 3, "oncomplete", "LoadLevel", "oncompletetarget", gameObject));
 		}
 	}
 	

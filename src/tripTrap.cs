@@ -20,7 +20,7 @@ public class tripTrap : MonoBehaviour
 		// removes itself.
 		if(collider.gameObject.tag == "Player")
 		{
-			iTween.MoveBy(target.gameObject, iTween.Hash(new object[]{"y", - 3.2f, "easeType", "easeOutBounce"}));
+			iTween.MoveBy(target.gameObject, iTween.Hash("y", - 3.2f, "easeType", "easeOutBounce"));
 			Destroy(gameObject);
 		}
 	}
