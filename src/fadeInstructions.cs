@@ -16,9 +16,7 @@ public class fadeInstructions : MonoBehaviour
 	public virtual void Start()
 	{
 		timer = Time.time + 4;
-		var x = transform.position.x;
-		var y = transform.position.y + 400;
-		move = new Vector3(x, y, transform.position.z);
+		move = new Vector3(transform.position.x, transform.position.y + 400, transform.position.z);
 	}
 	
 	public virtual void Update()

@@ -13,8 +13,6 @@ public class smoothFollow : MonoBehaviour
 	public virtual void Update()
 	{
 		// Follows the target on every axis, eased over one second.
-		var position = target.position;
-		position.x = target.position.x;
-		iTween.MoveUpdate(gameObject, position, 1);
+		iTween.MoveUpdate(gameObject, target.position, 1);
 	}
 }

@@ -28,12 +28,11 @@ public class spawnObstacle : MonoBehaviour
 	{
 		if(timer < Time.time)
 		{
-			float num;
-			num = Random.Range(0f, 5f);
+			var num = Random.Range(0f, 5f);
 			// About 30% of spawns use prefab2, turned 270 degrees about the y axis.
 			if(num < 1.5f)
 			{
-				Instantiate(prefab2, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.AngleAxis(270, Vector3.up));
+				Instantiate(prefab2, transform.position, Quaternion.AngleAxis(270, Vector3.up));
 			}
 			else
 			{
