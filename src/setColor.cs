@@ -28,7 +28,7 @@ public class setColor : MonoBehaviour
 	{
 		var position = transform.position;
 		// Speed 1 moves at 2.5 units per second.
-		position.x -= (3 - 1 * speed / 2) * Time.deltaTime;
+		position.x -= (3 - speed / 2) * Time.deltaTime;
 		transform.position = position;
 		if(transform.position.x < - 23)
 		{
